@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GameEffectsControler : MonoBehaviour
+{
+	public static GameEffectsControler instance;
+	public GameObject[] particleSystems;
+	public GameObject[] EndParticleEffects;
+
+	void Awake()
+	{
+		instance = this;
+	}
+}

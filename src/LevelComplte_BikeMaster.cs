@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LevelComplte_BikeMaster : MonoBehaviour
+{
+	public void Open()
+	{
+		gameObject.SetActive(true);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Menu_BikeMaster : MonoBehaviour
+{
+	public static bool IsMultiPlayer;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SelectWorld_BM : MonoBehaviour
+{
+	public static int selectedWorld;
+}
