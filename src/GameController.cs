@@ -109,10 +109,10 @@ public class GameController : MonoBehaviour
 			totalFails = 0;
 		}
 
-		Invoke("StopeSounddds", 5f);
+		Invoke("StopSounds", 5f);
 	}
 
-	void StopeSounddds(){
+	void StopSounds(){
 
 		if (SoundManager.obj) {
 			SoundManager.obj.StopBgM ();
