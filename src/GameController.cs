@@ -191,7 +191,6 @@ public class GameController : MonoBehaviour
 
 			lvlCompleteScriptRef.Invoke("Open", 1.5f);
 
-			string tmp = PlayerPrefs.GetString(PlayerPrefManager.AllbikesDone, "false");
 			UnlockNextLevel();
 
 			StartCoroutine(showLevelCompAnim() );

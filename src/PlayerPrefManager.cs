@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayerPrefManager : MonoBehaviour
 {
-	public const string totalScore = "totalScore", levelsUnlocked = "levelsUnlocked", levels_Wa_Unlocked = "levels_Wa_Unlocked", levels_Wb_Unlocked = "levels_Wb_Unlocked", AllbikesDone = "AllbikesDone", coins = "coins";
+	public const string totalScore = "totalScore", levelsUnlocked = "levelsUnlocked", levels_Wa_Unlocked = "levels_Wa_Unlocked", levels_Wb_Unlocked = "levels_Wb_Unlocked", coins = "coins";
 
 	public static int getIntVal(string key, int defaultValue)
 	{

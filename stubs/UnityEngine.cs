@@ -195,21 +195,16 @@ namespace UnityEngine
 	// Kept in memory for the run.
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> values = new();
+		static Dictionary<string, int> values = new();
 
 		public static int GetInt(string key, int defaultValue)
 		{
-			return values.TryGetValue(key, out object value) ? (int)value : defaultValue;
+			return values.TryGetValue(key, out int value) ? value : defaultValue;
 		}
 
 		public static void SetInt(string key, int value)
 		{
 			values[key] = value;
-		}
-
-		public static string GetString(string key, string defaultValue)
-		{
-			return values.TryGetValue(key, out object value) ? (string)value : defaultValue;
 		}
 
 		public static void DeleteAll()
