@@ -78,6 +78,7 @@ public class GameController : MonoBehaviour
 	private void levelFailed()
 	{if (!IsFailedNow) {
 			IsFailedNow = true;
+			Watchingvideo = false;
 			prefailPg.SetActive (true);
 
 			// Starts a single 5-second linear countdown from 0 to 1 that drives UpdateText every

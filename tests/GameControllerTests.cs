@@ -61,6 +61,10 @@ public class GameControllerTests
 		Assert.Contains("reward video 0 for Resume", log.ToString());
 		Time.Play(6);
 		Assert.Equal(0, GameController.totalFails);
+		GameController.IsFailedNow = false;
+		GameController.NotifyLevelFail();
+		Time.Play(5.1f);
+		Assert.Equal(1, GameController.totalFails);
 	}
 
 	[Fact]
